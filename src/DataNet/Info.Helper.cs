@@ -28,7 +28,7 @@ namespace DataNet
             SensorInput = CommandSensorInfoParameters.SensorInput;
             SensorName = CommandSensorInfoParameters.SensorName;
             SensorUnit = CommandSensorInfoParameters.SensorUnit;
-            SensorType = CommandSensorInfoParameters.SensorInfoType;
+            SensorType = CommandSensorInfoParameters.SensorType;
             HighAlarmValue = CommandSensorInfoParameters.HighAlarmValue;
             LowAlarmValue = CommandSensorInfoParameters.LowAlarmValue;
             HighWarningValue = CommandSensorInfoParameters.HighWarningValue;

@@ -6,7 +6,7 @@ namespace DataNet
     public class CommandParameters
     {
         public bool SendCommand;
-        public AuxLib.DataNetAPI.OpCodeEnum CommandOpCode;
+        public OpCodeEnum CommandOpCode;
         public byte SetupSignature;
         public NodeInformation NodeInfo;
         public string NodeComment;
@@ -149,15 +149,15 @@ namespace DataNet
                 NodeInfoSource.NodeType == NodeTypeEnum.USB910 ||
                 NodeInfoSource.NodeType == NodeTypeEnum.USB920)
             {
-                this.CommandOpCode = AuxLib.DataNetAPI.OpCodeEnum.SetupZigBeeDataLogger;
+                this.CommandOpCode = OpCodeEnum.SetupZigBeeDataLogger;
             }
             else if (NodeInfoSource.NodeType == NodeTypeEnum.DNL810)
             {
-                this.CommandOpCode = AuxLib.DataNetAPI.OpCodeEnum.MiniDataNetTemperatureHumiditySensorSetup;
+                this.CommandOpCode = OpCodeEnum.MiniDataNetTemperatureHumiditySensorSetup;
             }
             else
             {
-                this.CommandOpCode = AuxLib.DataNetAPI.OpCodeEnum.MiniDataNetTemperatureSensorSetup;   
+                this.CommandOpCode = OpCodeEnum.MiniDataNetTemperatureSensorSetup;   
             }
 
 
@@ -246,11 +246,11 @@ namespace DataNet
         {
             if (NodeInfoSource.NodeType == NodeTypeEnum.DNL804)
             {
-                this.CommandOpCode = AuxLib.DataNetAPI.OpCodeEnum.MiniDataNetExternalSensorSensorSetup;
+                this.CommandOpCode = OpCodeEnum.MiniDataNetExternalSensorSensorSetup;
             }
             else
             {
-                this.CommandOpCode = AuxLib.DataNetAPI.OpCodeEnum.SetupZigBeeDataLoggerSensor;
+                this.CommandOpCode = OpCodeEnum.SetupZigBeeDataLoggerSensor;
             }
 
 

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization;
-using AuxLib;
-using AuxLib.DataNetAPI;
-using SettingsFile;
+using static DataNet.SettingsFile;
 
 namespace DataNet
 {
@@ -233,6 +231,7 @@ namespace DataNet
                                     else
                                     {
                                         SampleTimeIndex++;
+                                        --i; // this sample is later than that one: compare it with the next one
                                     }
                                 }
                             }

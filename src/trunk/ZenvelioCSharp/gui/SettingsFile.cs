@@ -8,7 +8,6 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 using AuxiliaryLibrary;
-using DataNetAPI;
 using System.Security;
 using System.Security.Cryptography;
 
@@ -174,7 +173,7 @@ namespace DataNet
 
         public List<bool> ProductionAutoCelsiusList = null;
 
-        bool USBDataNetFile = false;
+        bool USBDataNetFile = isDAQLINK;
 
         public Int16 ReceptionAlarmDelayInMinutes;
 
@@ -461,7 +460,7 @@ namespace DataNet
                     {
                         foreach (NodeInformation NodeInfo in DataNetSettings.NodeInfoList)
                         {
-                            if (NodeInfo.NodeType != NodeTypeEnum.ZigBeeCoordinator && NodeInfo.NodeType != NodeTypeEnum.DNR900 && NodeInfo.NodeType != NodeTypeEnum.DNR800)
+                            if (NodeInfo.NodeType != NodeTypeEnum.ZigBeeCoordinator && NodeInfo.NodeType != NodeTypeEnum.ZigBeeRouter && NodeInfo.NodeType != NodeTypeEnum.DNR800)
                             {
                                 NodeInfo.DownloadAllDataUponDiscovery = true;
                             }
