@@ -1,3 +1,4 @@
+// AuxiliaryLibrary, the maker's own library: only the part of it that DataNet calls
 using System;
 using System.Reflection;
 using System.Runtime.Serialization;

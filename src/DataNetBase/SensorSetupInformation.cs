@@ -1,3 +1,4 @@
+// DataNetBase, the maker's own library: only the part of it that DataNet calls
 using System;
 using DataNet;
 
