@@ -27,6 +27,9 @@ namespace DataNet.Tests
 
             Assert.Equal(new object[] { 42UL, Node.SensorInfoList[2], -1.0, 1.0, Color.Red, (short)2, 0.5 },
                 new object[] { Kept.NodeAddress, Kept.PlotSensorInfo, Kept.ScaleMinimum, Kept.ScaleMaximum, Kept.PlotColor, Kept.PlotWidth, Kept.MinimumRangeToDisplay });
+
+            // A sensor type the system does not know keeps the default range
+            Assert.Equal(0, new PlotInformation(0) { SensorInfo = new SensorInformation(2) { SensorType = (SensorTypeEnum)200 } }.MinimumRangeToDisplay);
         }
     }
 }
