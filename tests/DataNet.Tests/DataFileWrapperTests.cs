@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
 namespace DataNet.Tests
@@ -24,14 +22,6 @@ namespace DataNet.Tests
             return Node;
         }
 
-        static void Write(DataFileWrapper DataFile, string FileName)
-        {
-            using (FileStream Stream = File.Create(FileName))
-            {
-                new BinaryFormatter().Serialize(Stream, DataFile);
-            }
-        }
-
         [Fact]
         public void DailyFileKeepsTheDayAndMergesASecondSaveOfIt()
         {
@@ -45,7 +35,7 @@ namespace DataNet.Tests
             Assert.Equal(new[] { Day.AddHours(10), Day.AddHours(11) }, Assert.Single(DataFile.SensorInfoList).SampleTimeArray);
             Assert.Equal(EventTypeEnum.Run, Assert.Single(DataFile.EventList).EventType);
 
-            Write(DataFile, SettingsFile.DataNetSettings.DataNetDataFilesFolderPath + "1234\\2026-12-10.dat");
+            TestFolder.Write(DataFile, SettingsFile.DataNetSettings.DataNetDataFilesFolderPath + "1234\\2026-12-10.dat");
             DataFileWrapper ReadBack = DataFileWrapper.LoadDataFile(Node, Day);
             NodeInformation Later = LoggerWithSamples(9, 10.5, 11, 12);
             Later.SensorInfoList[0].SampleValueArray[2] = 99;
@@ -68,7 +58,7 @@ namespace DataNet.Tests
             Node.EventList.Add(new EmailEventInformation("High alarm", "anna@example.com", "") { EventTime = Day.AddHours(10) });
             DataFileWrapper DataFile = new DataFileWrapper();
             DataFile.SetNodeData(Node, Day);
-            Write(DataFile, FileName);
+            TestFolder.Write(DataFile, FileName);
             DataFile = DataFileWrapper.LoadDataFile(FileName);
 
             // Into a node that has the sensor, and into a new node

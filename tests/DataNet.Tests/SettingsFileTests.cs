@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
 namespace DataNet.Tests
@@ -9,16 +8,6 @@ namespace DataNet.Tests
     [Collection("Static state")]
     public class SettingsFileTests
     {
-        static FileInfo WriteSettings(string Folder, SettingsFile Settings)
-        {
-            FileInfo FI = new FileInfo(Folder + "Settings.dna");
-            using (FileStream Stream = FI.Create())
-            {
-                new BinaryFormatter().Serialize(Stream, Settings);
-            }
-            return FI;
-        }
-
         [Fact]
         public void LoadSettingsCountsTheRunAndPreparesNodesDataFolderAndDefinedSensors()
         {
@@ -32,7 +21,7 @@ namespace DataNet.Tests
                 new SystemSensorInformation { SensorType = SensorTypeEnum.Current4_20mA, StartValue = 10, StepValue = -1 }
             };
 
-            Assert.True(SettingsFile.LoadSettings(WriteSettings(Folder, Settings)));
+            Assert.True(SettingsFile.LoadSettings(TestFolder.Write(Settings, Folder + "Settings.dna")));
 
             SettingsFile Loaded = SettingsFile.DataNetSettings;
             Assert.Equal(5, Loaded.RunNumber);
@@ -53,7 +42,7 @@ namespace DataNet.Tests
             try
             {
                 SettingsFile.isDAQLINK = true;
-                FileInfo DAQLINKFile = WriteSettings(Folder, new SettingsFile { DataNetDataFilesFolderPath = Folder, DefinedSensorList = new DefinedSensorListClass() });
+                FileInfo DAQLINKFile = TestFolder.Write(new SettingsFile { DataNetDataFilesFolderPath = Folder, DefinedSensorList = new DefinedSensorListClass() }, Folder + "Settings.dna");
                 SettingsFile.isDAQLINK = false;
                 Assert.False(SettingsFile.LoadSettings(DAQLINKFile));
                 SettingsFile.isDAQLINK = true;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
 namespace DataNet.Tests
@@ -28,6 +29,16 @@ namespace DataNet.Tests
             string Folder = Path.Combine(Path.GetTempPath(), "DataNetTests", Guid.NewGuid().ToString()) + "/";
             Directory.CreateDirectory(Folder);
             return Folder;
+        }
+
+        // Writes a file as the program keeps it, with BinaryFormatter
+        public static FileInfo Write(object Graph, string FileName)
+        {
+            using (FileStream Stream = File.Create(FileName))
+            {
+                new BinaryFormatter().Serialize(Stream, Graph);
+            }
+            return new FileInfo(FileName);
         }
     }
 }
