@@ -36,6 +36,7 @@ namespace DataNet
 
             ProjectDataFile PDFile;
             BinaryFormatter binF = new BinaryFormatter();
+            binF.Binder = new ProjectFileBinder();
             System.IO.FileStream fs = FI.OpenRead();
             if (fs.Length > 0)
             {
@@ -100,7 +101,7 @@ namespace DataNet
             if (UserCustomHeaderStr == null)
                 UserCustomHeaderStr = "";
         }
-        public static void SaveDataFile(string FileName, List<NodeInformation> NodeList, List<GraphInformation> GraphInfoArray, string UserCustomHeaderStr, string ErrorString)
+        public static void SaveDataFile(string FileName, List<NodeInformation> NodeList, List<GraphInformation> GraphInfoArray, string UserCustomHeaderStr, out string ErrorString)
         {
             try
             {
@@ -134,8 +135,9 @@ namespace DataNet
                 binF.Serialize(fs, PDFile);
                 fs.Close();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                ErrorString = e.Message;
             }
         }
     }

@@ -26,6 +26,7 @@ namespace DataNet.Tests
 
             CommandParameters MiniCommand = new CommandParameters(new NodeInformation(NodeTypeEnum.DNL810) { ShowTemperatureInCelsius = true });
             Assert.Equal(OpCodeEnum.MiniDataNetTemperatureHumiditySensorSetup, MiniCommand.CommandOpCode);
+            Assert.Equal(0xB1, (byte)MiniCommand.CommandOpCode);
             Assert.Equal(0, MiniCommand.DataLoggerMode);
             Assert.Equal(OpCodeEnum.MiniDataNetTemperatureSensorSetup, new CommandParameters(new NodeInformation(NodeTypeEnum.DNL801)).CommandOpCode);
         }
@@ -49,7 +50,12 @@ namespace DataNet.Tests
             Assert.Equal(OpCodeEnum.MiniDataNetExternalSensorSensorSetup, new CommandParameters(new NodeInformation(NodeTypeEnum.DNL804), External).CommandOpCode);
 
             Command.SensorInfo.SampleTimeArray.Add(DateTime.Now);
+            Command.MemoryAddress = 0x100;
+            Command.MessageSequence = 7;
+            Command.RunAfterReset = true;
             CommandParameters Copy = new CommandParameters(Command);
+            Assert.Same(Node, Copy.NodeInfo);
+            Assert.Equal(new object[] { 0x100, (byte)7, true }, new object[] { Copy.MemoryAddress, Copy.MessageSequence, Copy.RunAfterReset });
             Assert.NotSame(Command.SensorInfo, Copy.SensorInfo);
             Assert.NotSame(Command.SensorInfo.SampleTimeArray, Copy.SensorInfo.SampleTimeArray);
             Assert.Equal(Command.SensorInfo.SampleTimeArray, Copy.SensorInfo.SampleTimeArray);

@@ -74,6 +74,10 @@ namespace DataNet.Tests
                 Assert.Single(Target.SensorsSetupInfoList[0].SensorSetupInfoList);
                 Assert.Equal("anna@example.com", Assert.IsType<EmailEventInformation>(Assert.Single(Target.EventList)).SuccessRecipientsString);
             }
+
+            // A node without its setup list is a failure the caller sees
+            NodeInformation NoSetupList = new NodeInformation(NodeTypeEnum.DNL920) { SetupInfoList = null };
+            Assert.Throws<NullReferenceException>(() => DataFile.TransferDataToNode(ref NoSetupList, Day, Day.AddDays(1), false));
         }
 
         [Fact]

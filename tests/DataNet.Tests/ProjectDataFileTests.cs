@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
 using Xunit;
 
 namespace DataNet.Tests
@@ -25,7 +26,8 @@ namespace DataNet.Tests
             PlotInformation Plot = new PlotInformation(0) { NodeInfo = Node, SensorInfo = Node.SensorInfoList[0], PlotColor = Color.Blue };
             List<GraphInformation> Graphs = new List<GraphInformation> { new GraphInformation("Freezer graph", new List<PlotInformation> { Plot }) };
 
-            ProjectDataFile.SaveDataFile(FileName, new List<NodeInformation> { Node }, Graphs, "Header", "");
+            string Error;
+            ProjectDataFile.SaveDataFile(FileName, new List<NodeInformation> { Node }, Graphs, "Header", out Error);
             ProjectDataFile Loaded = ProjectDataFile.LoadDataFile(new FileInfo(FileName));
 
             NodeInformation LoadedNode = Assert.Single(Loaded.LoadedNodeList);
@@ -39,6 +41,23 @@ namespace DataNet.Tests
             Assert.Equal("Freezer graph", Graph.GraphName);
             Assert.Equal(Color.Blue, Assert.Single(Graph.GraphPlotInfoArray).PlotColor);
             Assert.Equal("Header", Loaded.UserCustomHeaderStr);
+            Assert.Equal("", Error);
+        }
+
+        [Fact]
+        public void ProjectThatCannotBeSavedOrHoldsOtherTypesFails()
+        {
+            string Folder = TestFolder.Create();
+            string Error;
+            ProjectDataFile.SaveDataFile(Folder + "Missing folder/Project.dnp", new List<NodeInformation> { Freezer() }, new List<GraphInformation>(), "Header", out Error);
+            Assert.NotEqual("", Error);
+
+            ProjectDataFile Project = new ProjectDataFile();
+            NodeInformation Node = Freezer();
+            Node.BatteryEMailContactList.Add(new Version(1, 0));
+            Project.LoadedNodeList.Add(Node);
+            FileInfo ProjectFile = TestFolder.Write(Project, Folder + "Project.dnp");
+            Assert.Throws<SerializationException>(() => ProjectDataFile.LoadDataFile(ProjectFile));
         }
 
         [Fact]
@@ -47,7 +66,7 @@ namespace DataNet.Tests
             string Folder = TestFolder.Create();
             List<NodeInformation> Nodes;
             List<GraphInformation> Graphs;
-            string Header;
+            string Header, Error;
             ProjectDataFile.LoadDataFile(new FileInfo(Folder + "Missing.dnp"), out Nodes, out Graphs, out Header);
             Assert.Equal(new object[] { null, null, "" }, new object[] { Nodes, Graphs, Header });
 
@@ -56,7 +75,7 @@ namespace DataNet.Tests
                 try
                 {
                     SettingsFile.isDAQLINK = SavedInDAQLINK;
-                    ProjectDataFile.SaveDataFile(Folder + "Project.dnp", new List<NodeInformation> { Freezer() }, new List<GraphInformation>(), "Header", "");
+                    ProjectDataFile.SaveDataFile(Folder + "Project.dnp", new List<NodeInformation> { Freezer() }, new List<GraphInformation>(), "Header", out Error);
                     SettingsFile.isDAQLINK = !SavedInDAQLINK;
                     ProjectDataFile.LoadDataFile(new FileInfo(Folder + "Project.dnp"), out Nodes, out Graphs, out Header);
                 }

@@ -111,7 +111,7 @@ namespace DataNet {
         #endregion
 
         #region Mini DataNet Codes
-        MiniDataNetTemperatureHumiditySensorSetup           = 0xC1,
+        MiniDataNetTemperatureHumiditySensorSetup           = 0xB1,
         MiniDataNetTemperatureSensorSetup                   = 0xB2,
         MiniDataNetExternalSensorLoggerSetup                = 0xB3,
         MiniDataNetExternalSensorSensorSetup                = 0xB4,

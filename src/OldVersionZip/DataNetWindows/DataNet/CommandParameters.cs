@@ -72,6 +72,8 @@ namespace DataNet
         {
             this.SendCommand = OriginalCommandParameters.SendCommand;
             this.CommandOpCode = OriginalCommandParameters.CommandOpCode;
+            this.SetupSignature = OriginalCommandParameters.SetupSignature;
+            this.NodeInfo = OriginalCommandParameters.NodeInfo;
             this.NodeComment = OriginalCommandParameters.NodeComment;
             this.DataLoggerMode = OriginalCommandParameters.DataLoggerMode;
             this.DataLoggerMode2 = OriginalCommandParameters.DataLoggerMode2;
@@ -115,7 +117,11 @@ namespace DataNet
             this.CalibrationMessageIndex = OriginalCommandParameters.CalibrationMessageIndex;
             this.NewCalibrationParameters = OriginalCommandParameters.NewCalibrationParameters;
             this.CheckConnectionStatus = OriginalCommandParameters.CheckConnectionStatus;
+            this.PacketNumber = OriginalCommandParameters.PacketNumber;
+            this.StartPacketIndex = OriginalCommandParameters.StartPacketIndex;
             this.FirmwareDataArray = OriginalCommandParameters.FirmwareDataArray;
+            this.MemoryAddress = OriginalCommandParameters.MemoryAddress;
+            this.NumberOfDataBlocks = OriginalCommandParameters.NumberOfDataBlocks;
             this.AlarmDelay = OriginalCommandParameters.AlarmDelay;
             this.PreAlarmDelay = OriginalCommandParameters.PreAlarmDelay;
             this.AlarmDuration = OriginalCommandParameters.AlarmDuration;
@@ -126,9 +132,12 @@ namespace DataNet
             this.TCCompensationOn = OriginalCommandParameters.TCCompensationOn;
             this.CalibrationRunMode = OriginalCommandParameters.CalibrationRunMode;
             this.InternalTemperatureNTCTypeOnCalibrationRunMode = OriginalCommandParameters.InternalTemperatureNTCTypeOnCalibrationRunMode;
+            this.ExternalAlarmStatus = OriginalCommandParameters.ExternalAlarmStatus;
+            this.MessageSequence = OriginalCommandParameters.MessageSequence;
             this.DebugOpCodeByte = OriginalCommandParameters.DebugOpCodeByte;
             this.DebugCommandParametersString = OriginalCommandParameters.DebugCommandParametersString;
             this.Enable = OriginalCommandParameters.Enable;
+            this.RunAfterReset = OriginalCommandParameters.RunAfterReset;
         }
 
         public CommandParameters(){

@@ -356,6 +356,7 @@ namespace DataNet
             }
             catch(Exception)
             {
+                throw;
             }
 
         }
