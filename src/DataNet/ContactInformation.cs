@@ -19,7 +19,7 @@ namespace DataNet
         /// <summary>
         /// Checks to see if the present time falls on one of the contact's working days, between its working hours
         /// </summary>
-        public bool ConatctIsWorking()
+        public bool ContactIsWorking()
         {
             DateTime Now = DateTime.Now;
             return WorkingDays[(int)Now.DayOfWeek] && Now.TimeOfDay >= StartWorkingTime && Now.TimeOfDay <= EndWorkingTime;

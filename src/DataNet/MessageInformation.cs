@@ -112,7 +112,7 @@ namespace DataNet
             {
                 for (int ContactListIndex = ContactList.Count - 1; ContactListIndex >= 0; ContactListIndex--)
                 {
-                    if (!ContactList[ContactListIndex].ConatctIsWorking())
+                    if (!ContactList[ContactListIndex].ContactIsWorking())
                     { ContactList.RemoveAt(ContactListIndex); }
                 }
             }
