@@ -413,7 +413,7 @@ namespace DataNet
                 }
             }
 
-            catch (Exception Ex)
+            catch (Exception)
             {
             }
         }
@@ -427,7 +427,7 @@ namespace DataNet
             {
                 AlarmDB.LoadAlarmDB();
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
             }
 
@@ -472,7 +472,7 @@ namespace DataNet
                 }
             }
 
-            catch (Exception Ex)
+            catch (Exception)
             {
                 return false;
             }
@@ -490,7 +490,7 @@ namespace DataNet
                 }
             }
 
-            catch (Exception Ex)
+            catch (Exception)
             {
             }
 
