@@ -141,7 +141,7 @@ namespace DataNet
         }
 
         public CommandParameters(){
-            this.SensorInfo = new SensorInformation((byte)0);
+            this.SensorInfo = new SensorInformation(0);
             this.SendCommand = true;
             this.LoadDataFromFile = false;
             this.NewCalibrationParameters = null;

@@ -3,52 +3,52 @@ namespace DataNet
     public enum AlarmStatusEnum : byte
     {
         None,
-        High=((byte)0x01),
-        PreHigh=((byte)0x02),
-        PreLow=((byte)0x04),
-        Low=((byte)0x08)
+        High=0x01,
+        PreHigh=0x02,
+        PreLow=0x04,
+        Low=0x08
     }
     public enum DataLoggerModeEnum : byte
     {
-        Run = ((byte)0x01),
-        Input1AsNTCForCalibration = ((byte)0x02),
-        EnableLoggerRepeater = ((byte)0x02),
+        Run = 0x01,
+        Input1AsNTCForCalibration = 0x02,
+        EnableLoggerRepeater = 0x02,
 
-        CalibrationRunMode = ((byte)0x04),
-        TCCompensationOn = ((byte)0x08),
-        InternalTemperatureNTCTypeOnCalibrationRunMode = ((byte)0x10),
-        Fahrenheit = ((byte)0x20),
+        CalibrationRunMode = 0x04,
+        TCCompensationOn = 0x08,
+        InternalTemperatureNTCTypeOnCalibrationRunMode = 0x10,
+        Fahrenheit = 0x20,
 
-        SoundAlarmOnWarning = ((byte)0x40),
-        UnitHasUnsentDataInMemory = ((byte)0x80)
+        SoundAlarmOnWarning = 0x40,
+        UnitHasUnsentDataInMemory = 0x80
     };
     public enum DataLoggerMode2Enum : byte
     {
-        AntiTamperOn = ((byte)0x01),
-        CyclicModeOn = ((byte)0x02)
+        AntiTamperOn = 0x01,
+        CyclicModeOn = 0x02
     }
     public enum InternalHumidityStateEnum : byte
     {
-        InternalHumidityOff = ((byte)0x00),
-        InternalHumidityOnDontSendData = ((byte)0x10),
-        InternalHumidityOnSendData = ((byte)0x20)
+        InternalHumidityOff = 0x00,
+        InternalHumidityOnDontSendData = 0x10,
+        InternalHumidityOnSendData = 0x20
     }
     public enum InternalTemperatureStateEnum : byte
     {
-        InternalTemperatureOff = ((byte)0x00),
-        InternalTemperatureOnDontSendData = ((byte)0x01),
-        InternalTemperatureOnSendData = ((byte)0x02),
+        InternalTemperatureOff = 0x00,
+        InternalTemperatureOnDontSendData = 0x01,
+        InternalTemperatureOnSendData = 0x02,
     }
     public enum MessageTypeEnum : byte
     {
-        ConnectionAlarmMessage = ((byte)0x01),
-        BatteryAlarmMessage = ((byte)0x02),
-        HighAlarmMessage = ((byte)0x03),
-        PreHighAlarmMessage = ((byte)0x04),
-        NormalizedMessage = ((byte)0x05),
-        PreLowAlarmMessage = ((byte)0x06),
-        LowAlarmMessage = ((byte)0x07),
-        TestMessage = ((byte)0x08)
+        ConnectionAlarmMessage = 0x01,
+        BatteryAlarmMessage = 0x02,
+        HighAlarmMessage = 0x03,
+        PreHighAlarmMessage = 0x04,
+        NormalizedMessage = 0x05,
+        PreLowAlarmMessage = 0x06,
+        LowAlarmMessage = 0x07,
+        TestMessage = 0x08
     }
     public enum AdvancedOpenFilterTypeEnum : byte
     {
@@ -107,20 +107,20 @@ namespace DataNet
     }
     public enum EventTypeEnum : byte
     {
-        Online = ((byte)0x00),
-        Offline = ((byte)0x01),
+        Online = 0x00,
+        Offline = 0x01,
 
-        Run = ((byte)0x02),
-        Stop = ((byte)0x03),
+        Run = 0x02,
+        Stop = 0x03,
 
-        FirmwareUpdate = ((byte)0x04),
-        EmailSent = ((byte)0x05),
-        SMSSent = ((byte)0x06),
-        SMSReceived = ((byte)0x07),
-        SetupOnly = ((byte)0x08),
-        SetupRun = ((byte)0x09),
-        StackUpdate = ((byte)0x0A),
-        LeaveNetwork = ((byte)0x0B),
-        BatteryAlarm=((byte)0x0C)
+        FirmwareUpdate = 0x04,
+        EmailSent = 0x05,
+        SMSSent = 0x06,
+        SMSReceived = 0x07,
+        SetupOnly = 0x08,
+        SetupRun = 0x09,
+        StackUpdate = 0x0A,
+        LeaveNetwork = 0x0B,
+        BatteryAlarm=0x0C
     }
 }
