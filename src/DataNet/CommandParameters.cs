@@ -180,7 +180,7 @@ namespace DataNet
              if ((NodeInfoSource.SensorInfoList != null) && (NodeInfoSource.SensorInfoList.Count >= 2))
             {
                 //Internal temperature info
-                if(NodeInfoSource.SensorInfoList[0].ActiveSensor)
+                if(NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalTemperature].ActiveSensor)
                 {
                     this.InternalTemperatureState = InternalTemperatureStateEnum.InternalTemperatureOnSendData;
                 }
@@ -190,18 +190,18 @@ namespace DataNet
                 }
 
                 
-                this.InternalTemperatureHighAlarmValue = NodeInfoSource.SensorInfoList[0].HighAlarmValue;
-                this.InternalTemperatureLowAlarmValue = NodeInfoSource.SensorInfoList[0].LowAlarmValue;
-                this.InternalTemperatureHighWarningValue = NodeInfoSource.SensorInfoList[0].HighWarningValue;
-                this.InternalTemperatureLowWarningValue = NodeInfoSource.SensorInfoList[0].LowWarningValue;
-                this.InternalTemperatureActiveHighAlarm = NodeInfoSource.SensorInfoList[0].ActiveHighAlarm;
-                this.InternalTemperatureActiveHighWarning = NodeInfoSource.SensorInfoList[0].ActiveHighWarning;
-                this.InternalTemperatureActiveLowAlarm = NodeInfoSource.SensorInfoList[0].ActiveLowAlarm;
-                this.InternalTemperatureActiveLowWarning = NodeInfoSource.SensorInfoList[0].ActiveLowWarning;
+                this.InternalTemperatureHighAlarmValue = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalTemperature].HighAlarmValue;
+                this.InternalTemperatureLowAlarmValue = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalTemperature].LowAlarmValue;
+                this.InternalTemperatureHighWarningValue = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalTemperature].HighWarningValue;
+                this.InternalTemperatureLowWarningValue = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalTemperature].LowWarningValue;
+                this.InternalTemperatureActiveHighAlarm = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalTemperature].ActiveHighAlarm;
+                this.InternalTemperatureActiveHighWarning = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalTemperature].ActiveHighWarning;
+                this.InternalTemperatureActiveLowAlarm = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalTemperature].ActiveLowAlarm;
+                this.InternalTemperatureActiveLowWarning = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalTemperature].ActiveLowWarning;
 
 
                 //Internal humidity info
-                if (NodeInfoSource.SensorInfoList[1].ActiveSensor)
+                if (NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalHumidity].ActiveSensor)
                 {
                     this.InternalHumidityState = InternalHumidityStateEnum.InternalHumidityOnSendData;
                 }
@@ -210,14 +210,14 @@ namespace DataNet
                     this.InternalHumidityState = InternalHumidityStateEnum.InternalHumidityOff;
                 }
 
-                this.InternalHumidityHighAlarmValue = NodeInfoSource.SensorInfoList[1].HighAlarmValue;
-                this.InternalHumidityLowAlarmValue = NodeInfoSource.SensorInfoList[1].LowAlarmValue;
-                this.InternalHumidityHighWarningValue = NodeInfoSource.SensorInfoList[1].HighWarningValue;
-                this.InternalHumidityLowWarningValue = NodeInfoSource.SensorInfoList[1].LowWarningValue;
-                this.InternalHumidityActiveHighAlarm = NodeInfoSource.SensorInfoList[1].ActiveHighAlarm;
-                this.InternalHumidityActiveHighWarning = NodeInfoSource.SensorInfoList[1].ActiveHighWarning;
-                this.InternalHumidityActiveLowAlarm = NodeInfoSource.SensorInfoList[1].ActiveLowAlarm;
-                this.InternalHumidityActiveLowWarning = NodeInfoSource.SensorInfoList[1].ActiveLowWarning;
+                this.InternalHumidityHighAlarmValue = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalHumidity].HighAlarmValue;
+                this.InternalHumidityLowAlarmValue = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalHumidity].LowAlarmValue;
+                this.InternalHumidityHighWarningValue = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalHumidity].HighWarningValue;
+                this.InternalHumidityLowWarningValue = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalHumidity].LowWarningValue;
+                this.InternalHumidityActiveHighAlarm = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalHumidity].ActiveHighAlarm;
+                this.InternalHumidityActiveHighWarning = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalHumidity].ActiveHighWarning;
+                this.InternalHumidityActiveLowAlarm = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalHumidity].ActiveLowAlarm;
+                this.InternalHumidityActiveLowWarning = NodeInfoSource.SensorInfoList[(int)SensorIndexEnum.InternalHumidity].ActiveLowWarning;
 
             }
 
@@ -225,19 +225,19 @@ namespace DataNet
             this.DataLoggerMode = 0;
             if (!NodeInfoSource.ShowTemperatureInCelsius)
             {
-                this.DataLoggerMode +=32;
+                this.DataLoggerMode += (byte)DataLoggerModeEnum.Fahrenheit;
             }
             if (NodeInfoSource.StatusRun)
             {
-                this.DataLoggerMode += 1;
+                this.DataLoggerMode += (byte)DataLoggerModeEnum.Run;
             }
             if (NodeInfoSource.Input1AsNTCForCalibrationMode)
             {
-                this.DataLoggerMode += 2;
+                this.DataLoggerMode += (byte)DataLoggerModeEnum.Input1AsNTCForCalibration;
             }
             if (NodeInfoSource.SoundAlarmOnWarning)
             {
-                this.DataLoggerMode += 64;
+                this.DataLoggerMode += (byte)DataLoggerModeEnum.SoundAlarmOnWarning;
             }
 
             this.DataLoggerMode2 = NodeInfoSource.LoggerMode2;
@@ -264,7 +264,7 @@ namespace DataNet
 
 
             this.NodeInfo = NodeInfoSource;
-            this.ExternalSensorIndex = (byte)(SensorInfoSource.SensorInput - 2);
+            this.ExternalSensorIndex = (byte)(SensorInfoSource.SensorInput - (byte)SensorIndexEnum.External1);
             this.SensorInfo = new SensorInformation(SensorInfoSource.SensorInput);
             this.SensorInfo.SensorType = SensorInfoSource.SensorType;
             this.SensorInfo.SensorName = SensorInfoSource.SensorName;
