@@ -42,7 +42,7 @@ namespace DataNet
         /// <summary>
         /// Overwrite Constructor: Converting NodeInfo, List<ContactInformation>, Subject, TextMessage, List<string> to EMailMessageInformation class
         /// </summary>
-        /// <param name="NodeInfo">List off all local Nodes, like Outlook App Class</param>
+        /// <param name="NodeInfo">The node the message is about</param>
         /// <param name="ContactList">A List of Contacts, like Outlook Recipients</param>
         /// <param name="Subject">E-Mail Subject</param>
         /// <param name="TextMessage">E-Mail Text Message</param>
@@ -59,7 +59,7 @@ namespace DataNet
         /// <summary>
         /// Overwrite Constructor: Converting List<ContactInformation, GroupContactsInformation>, Subject, TextMessage to EMailMessageInformation class
         /// </summary>
-        /// <param name="NodeInfo">List off all local Nodes, like Outlook App Class</param>
+        /// <param name="NodeInfo">The node the message is about</param>
         /// <param name="ContactGroupList">A List of Contacts and Groups, like Outlook Recipients and Contacts Groups</param>
         /// <param name="Subject">E-Mail Subject</param>
         /// <param name="TextMessage">E-Mail Text Message</param>
@@ -167,8 +167,8 @@ namespace DataNet
         /// <summary>
         /// Overwrite Constructor: Converting List<ContactInformation, GroupContactsInformation> to SMSMessageInformation class
         /// </summary>
-        /// <param name="NodeInfo">List of all available Incoming and Outgoing Nodes, Connections, Maybe all the Controls (Comms, etc)</param>
-        /// <param name="SMSContactList">List of Contacts and Group that will be sent the message</param>
+        /// <param name="NodeInfo">The node the message is about</param>
+        /// <param name="SMSContactGroupList">List of Contacts and Group that will be sent the message</param>
         /// <param name="SMSMessage">SMS Message</param>
         /// <param name="MessageType">SMS Message type [0,1,1000] - Normal, Flash and Unicode</param>
         public SMSMessageInformation(NodeInformation NodeInfo, List<object> SMSContactGroupList, string SMSMessage, byte MessageType)
