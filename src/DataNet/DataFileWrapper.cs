@@ -59,7 +59,7 @@ namespace DataNet
         }
 
 
-        public bool SetNodeData(NodeInformation NodeInfo, DateTime DataOfTheDay)
+        public bool SetNodeData(NodeInformation NodeInfo, DateTime DateOfTheDay)
         {
 
             this.NodeComment = NodeInfo.NodeComment;
@@ -88,14 +88,14 @@ namespace DataNet
 
             for (int i = 6; i < NodeInfo.SensorInfoList.Count; ++i)
             {
-                this.SetSensorData(NodeInfo.SensorInfoList[i], DataOfTheDay);
+                this.SetSensorData(NodeInfo.SensorInfoList[i], DateOfTheDay);
             }
             for (int i = 0; i < 6; ++i)
             {
-                this.SetSensorData(NodeInfo.SensorInfoList[i], DataOfTheDay);
+                this.SetSensorData(NodeInfo.SensorInfoList[i], DateOfTheDay);
             }
 
-            NodeSetupInfoList.UpdateSetupList(NodeInfo.SetupInfoList.NodeSetupInfoList, DataOfTheDay);
+            NodeSetupInfoList.UpdateSetupList(NodeInfo.SetupInfoList.NodeSetupInfoList, DateOfTheDay);
             for(int i = 0; i < 6; ++i)
             {
                 if (SensorsSetupInfoList.Count <= i)
@@ -104,7 +104,7 @@ namespace DataNet
                 }
                 if ((NodeInfo.SensorsSetupInfoList != null) && (NodeInfo.SensorsSetupInfoList.Count > i))
                 {
-                    SensorsSetupInfoList[i].UpdateSetupList(NodeInfo.SensorsSetupInfoList[i].SensorSetupInfoList, DataOfTheDay);
+                    SensorsSetupInfoList[i].UpdateSetupList(NodeInfo.SensorsSetupInfoList[i].SensorSetupInfoList, DateOfTheDay);
                 }
             }
 
@@ -113,14 +113,14 @@ namespace DataNet
                 this.EventList = new EventInformationList();
             }
 
-            this.EventList.UpdateEventInfoList(NodeInfo.EventList, DataOfTheDay);
+            this.EventList.UpdateEventInfoList(NodeInfo.EventList, DateOfTheDay);
 
             return true;
 
 
         }
         
-        private void SetSensorData(SensorInformation NodeInfoSensorInfo, DateTime DataOfTheDay)
+        private void SetSensorData(SensorInformation NodeInfoSensorInfo, DateTime DateOfTheDay)
         {
             SensorInformation ReceivedSensorInfo;
             int FirstIndexOfTheDay;
@@ -142,12 +142,12 @@ namespace DataNet
                     ReceivedSensorInfo = this.SensorInfoList[SensorIndex];
                 }
 
-                FirstIndexOfTheDay = NodeInfoSensorInfo.SampleTimeArray.FindIndex(delegate(DateTime SampleTime) { return SampleTime.Date == DataOfTheDay.Date; });
+                FirstIndexOfTheDay = NodeInfoSensorInfo.SampleTimeArray.FindIndex(delegate(DateTime SampleTime) { return SampleTime.Date == DateOfTheDay.Date; });
                 if (FirstIndexOfTheDay < 0)
                 {
                     return;
                 }
-                LastIndexOfTheDay = NodeInfoSensorInfo.SampleTimeArray.FindLastIndex(delegate(DateTime SampleTime) { return SampleTime.Date == DataOfTheDay.Date; });
+                LastIndexOfTheDay = NodeInfoSensorInfo.SampleTimeArray.FindLastIndex(delegate(DateTime SampleTime) { return SampleTime.Date == DateOfTheDay.Date; });
                 if (LastIndexOfTheDay < FirstIndexOfTheDay)
                 {
                     return;

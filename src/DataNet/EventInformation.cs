@@ -25,9 +25,9 @@ namespace DataNet
     [Serializable]
     public class EventInformationList : List<EventInformation>
     {
-        public void UpdateEventInfoList(EventInformationList EventList, DateTime DataOfTheDay)
+        public void UpdateEventInfoList(EventInformationList EventList, DateTime DateOfTheDay)
         {
-            DailyListUpdater.Update(this, EventList, DataOfTheDay, delegate(EventInformation EventInfo) { return EventInfo.EventTime; },
+            DailyListUpdater.Update(this, EventList, DateOfTheDay, delegate(EventInformation EventInfo) { return EventInfo.EventTime; },
                 delegate(EventInformation EventInfo, EventInformation OtherEventInfo) { return EventInfo.EventType == OtherEventInfo.EventType; });
         }
     }
@@ -35,10 +35,10 @@ namespace DataNet
     static class DailyListUpdater
     {
         /// <summary>
-        /// Adds each item of SourceList of the given day (of any day when DataOfTheDay is DateTime.MinValue) that TargetList does not hold yet
+        /// Adds each item of SourceList of the given day (of any day when DateOfTheDay is DateTime.MinValue) that TargetList does not hold yet
         /// </summary>
         /// <param name="SameItem">Tells whether two items of the same time are the same item; null when the time alone tells</param>
-        public static void Update<T>(List<T> TargetList, List<T> SourceList, DateTime DataOfTheDay, Func<T, DateTime> TimeOf, Func<T, T, bool> SameItem)
+        public static void Update<T>(List<T> TargetList, List<T> SourceList, DateTime DateOfTheDay, Func<T, DateTime> TimeOf, Func<T, T, bool> SameItem)
         {
             if (SourceList == null)
             {
@@ -46,7 +46,7 @@ namespace DataNet
             }
             foreach (T Item in SourceList)
             {
-                if ((DataOfTheDay == DateTime.MinValue || TimeOf(Item).Date == DataOfTheDay.Date) &&
+                if ((DateOfTheDay == DateTime.MinValue || TimeOf(Item).Date == DateOfTheDay.Date) &&
                     !TargetList.Exists(delegate(T ListItem) { return TimeOf(ListItem) == TimeOf(Item) && (SameItem == null || SameItem(ListItem, Item)); }))
                 {
                     TargetList.Add(Item);

@@ -11,9 +11,9 @@ namespace DataNet
     {
         public List<BasicSetupInformation> NodeSetupInfoList = new List<BasicSetupInformation>();
 
-        public void UpdateSetupList(List<BasicSetupInformation> SetupList, DateTime DataOfTheDay)
+        public void UpdateSetupList(List<BasicSetupInformation> SetupList, DateTime DateOfTheDay)
         {
-            DailyListUpdater.Update(NodeSetupInfoList, SetupList, DataOfTheDay, delegate(BasicSetupInformation SetupInfo) { return SetupInfo.SetupTime; }, null);
+            DailyListUpdater.Update(NodeSetupInfoList, SetupList, DateOfTheDay, delegate(BasicSetupInformation SetupInfo) { return SetupInfo.SetupTime; }, null);
         }
     }
 
@@ -25,9 +25,9 @@ namespace DataNet
     {
         public List<SensorSetupInformation> SensorSetupInfoList = new List<SensorSetupInformation>();
 
-        public void UpdateSetupList(List<SensorSetupInformation> SetupList, DateTime DataOfTheDay)
+        public void UpdateSetupList(List<SensorSetupInformation> SetupList, DateTime DateOfTheDay)
         {
-            DailyListUpdater.Update(SensorSetupInfoList, SetupList, DataOfTheDay, delegate(SensorSetupInformation SetupInfo) { return SetupInfo.SetupTime; }, null);
+            DailyListUpdater.Update(SensorSetupInfoList, SetupList, DateOfTheDay, delegate(SensorSetupInformation SetupInfo) { return SetupInfo.SetupTime; }, null);
         }
     }
 }
