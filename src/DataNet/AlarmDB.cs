@@ -19,17 +19,23 @@ namespace DataNet
         [NonSerialized()]
         public static readonly string AlarmDBFileName = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\" + "AlarmDB.dna";
 
-        public static void SaveAlarmDB()
+        // Returns True if the save is successful and False if not
+        public static bool SaveAlarmDB()
         {
             try
             {
                 BinaryFormatter binFormat = new BinaryFormatter();
-                Stream fStream = new FileStream(AlarmDBFileName, FileMode.Create, FileAccess.Write, FileShare.None);
-                binFormat.Serialize(fStream, AlarmDB.DataNetAlarmDB);
-                fStream.Close();
+                MemoryStream mStream = new MemoryStream();
+                binFormat.Serialize(mStream, AlarmDB.DataNetAlarmDB);
+                using (Stream fStream = new FileStream(AlarmDBFileName, FileMode.Create, FileAccess.Write, FileShare.None))
+                {
+                    mStream.WriteTo(fStream);
+                }
+                return true;
             }
             catch (Exception)
             {
+                return false;
             }
         }
 
@@ -44,9 +50,10 @@ namespace DataNet
                     BinaryFormatter binFormat = new BinaryFormatter();
                     binFormat.Binder = new AuxiliaryLibrary.AllowAllAssemblyVersionsDeserializationBinder(System.Reflection.Assembly.GetExecutingAssembly(), "DataNet", "DataNet");
 
-                    Stream fStream = FI.OpenRead();
-                    AlarmDB.DataNetAlarmDB = (AlarmDB)binFormat.Deserialize(fStream);
-                    fStream.Close();
+                    using (Stream fStream = FI.OpenRead())
+                    {
+                        AlarmDB.DataNetAlarmDB = (AlarmDB)binFormat.Deserialize(fStream);
+                    }
                 }
 
                 return true;

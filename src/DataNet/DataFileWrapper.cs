@@ -274,6 +274,7 @@ namespace DataNet
                     });
                     if (SensorIndex < 0)
                     {
+                        SensorInfo = new SensorInformation(SensorInfo); // the node gets its own copy: this file's samples stay
                         int i = 0;
                         while (i < SensorInfo.SampleTimeArray.Count)
                         {
@@ -369,16 +370,17 @@ namespace DataNet
             }
             DataFileWrapper ReceivedDataFileWrapper;
             BinaryFormatter deserializer = new BinaryFormatter();
-            Stream ws = FI.OpenRead();
-            if (ws.Length > 0)
+            using (Stream ws = FI.OpenRead())
             {
-                ReceivedDataFileWrapper = (DataFileWrapper)deserializer.Deserialize(ws);
+                if (ws.Length > 0)
+                {
+                    ReceivedDataFileWrapper = (DataFileWrapper)deserializer.Deserialize(ws);
+                }
+                else
+                {
+                    ReceivedDataFileWrapper = null;
+                }
             }
-            else
-            {
-                ReceivedDataFileWrapper = null;
-            }
-            ws.Close();
             return ReceivedDataFileWrapper;
         }
         public static DataFileWrapper LoadDataFile(string FileName)

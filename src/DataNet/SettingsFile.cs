@@ -345,7 +345,10 @@ namespace DataNet
                     {
                         for (j = 0; j < 6; j++)
                         {
-                            N.SensorInfoList.Add(new SensorInformation(j));
+                            if (N.SensorInfoList.Count <= j)
+                            {
+                                N.SensorInfoList.Add(new SensorInformation(j));
+                            }
 
                             if (N.SensorsSetupInfoList.Count <= j)
                             {
@@ -436,10 +439,10 @@ namespace DataNet
                 if (FI.Exists)
                 {
                     BinaryFormatter B = new BinaryFormatter();
-                    Stream S = FI.OpenRead();
-
-                    DataNetSettings = (SettingsFile)B.Deserialize(S);
-                    S.Close();
+                    using (Stream S = FI.OpenRead())
+                    {
+                        DataNetSettings = (SettingsFile)B.Deserialize(S);
+                    }
 
                     if (DataNetSettings == null)
                     {

@@ -37,16 +37,17 @@ namespace DataNet
             ProjectDataFile PDFile;
             BinaryFormatter binF = new BinaryFormatter();
             binF.Binder = new ProjectFileBinder();
-            System.IO.FileStream fs = FI.OpenRead();
-            if (fs.Length > 0)
+            using (System.IO.FileStream fs = FI.OpenRead())
             {
-                PDFile = (ProjectDataFile)binF.Deserialize(fs);
+                if (fs.Length > 0)
+                {
+                    PDFile = (ProjectDataFile)binF.Deserialize(fs);
+                }
+                else
+                {
+                    PDFile = null;
+                }
             }
-            else
-            {
-                PDFile = null;
-            }
-            fs.Close();
             if (PDFile == null)
             {
                 LoadedNodeList = null;
@@ -131,9 +132,12 @@ namespace DataNet
                 PDFile.UserCustomHeaderStr = UserCustomHeaderStr;
 
                 BinaryFormatter binF = new BinaryFormatter();
-                System.IO.FileStream fs = new System.IO.FileStream(FileName, FileMode.Create, FileAccess.Write, FileShare.Read);
-                binF.Serialize(fs, PDFile);
-                fs.Close();
+                MemoryStream ms = new MemoryStream();
+                binF.Serialize(ms, PDFile);
+                using (System.IO.FileStream fs = new System.IO.FileStream(FileName, FileMode.Create, FileAccess.Write, FileShare.Read))
+                {
+                    ms.WriteTo(fs);
+                }
             }
             catch (Exception e)
             {

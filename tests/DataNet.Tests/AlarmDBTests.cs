@@ -26,6 +26,24 @@ namespace DataNet.Tests
             File.WriteAllText(FileName, "broken");
 
             Assert.False(AlarmDB.LoadAlarmDB(new FileInfo(FileName)));
+            // and leaves the file free to be written
+            File.WriteAllText(FileName, "");
+        }
+
+        class UnserializableAlarm : NodeAlarmInformation
+        {
+        }
+
+        [Fact]
+        public void FailedSaveIsReportedAndKeepsTheSavedDatabase()
+        {
+            AlarmDB.DataNetAlarmDB.NodeAlarmInfoArray = new List<NodeAlarmInformation> { new NodeAlarmInformation() };
+            Assert.True(AlarmDB.SaveAlarmDB());
+            AlarmDB.DataNetAlarmDB.NodeAlarmInfoArray.Add(new UnserializableAlarm());
+
+            Assert.False(AlarmDB.SaveAlarmDB());
+            Assert.True(AlarmDB.LoadAlarmDB(new FileInfo(AlarmDB.AlarmDBFileName)));
+            Assert.Single(AlarmDB.DataNetAlarmDB.NodeAlarmInfoArray);
         }
 
         [Fact]

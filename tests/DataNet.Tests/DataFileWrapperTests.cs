@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using Xunit;
 
 namespace DataNet.Tests
@@ -75,9 +77,24 @@ namespace DataNet.Tests
                 Assert.Equal("anna@example.com", Assert.IsType<EmailEventInformation>(Assert.Single(Target.EventList)).SuccessRecipientsString);
             }
 
+            // The file keeps the samples out of the window
+            NodeInformation WholeDay = null;
+            DataFile.TransferDataToNode(ref WholeDay, Day, Day.AddDays(1), false);
+            Assert.Equal(3, WholeDay.SensorInfoList[0].SampleTimeArray.Count);
+
             // A node without its setup list is a failure the caller sees
             NodeInformation NoSetupList = new NodeInformation(NodeTypeEnum.DNL920) { SetupInfoList = null };
             Assert.Throws<NullReferenceException>(() => DataFile.TransferDataToNode(ref NoSetupList, Day, Day.AddDays(1), false));
+        }
+
+        [Fact]
+        public void BrokenDailyFileFailsAndStaysFree()
+        {
+            string FileName = TestFolder.Create() + "Day.dat";
+            File.WriteAllText(FileName, "broken");
+
+            Assert.ThrowsAny<SerializationException>(() => DataFileWrapper.LoadDataFile(FileName));
+            File.WriteAllText(FileName, "");
         }
 
         [Fact]

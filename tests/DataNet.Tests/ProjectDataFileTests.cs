@@ -52,12 +52,29 @@ namespace DataNet.Tests
             ProjectDataFile.SaveDataFile(Folder + "Missing folder/Project.dnp", new List<NodeInformation> { Freezer() }, new List<GraphInformation>(), "Header", out Error);
             Assert.NotEqual("", Error);
 
+            // A project that cannot be written keeps the one saved before
+            ProjectDataFile.SaveDataFile(Folder + "Saved.dnp", new List<NodeInformation> { Freezer() }, new List<GraphInformation>(), "Header", out Error);
+            NodeInformation Unserializable = Freezer();
+            Unserializable.SensorInfoList[0] = new UnserializableSensor();
+            ProjectDataFile.SaveDataFile(Folder + "Saved.dnp", new List<NodeInformation> { Unserializable }, new List<GraphInformation>(), "Header", out Error);
+            Assert.NotEqual("", Error);
+            Assert.Equal("Freezer", Assert.Single(ProjectDataFile.LoadDataFile(new FileInfo(Folder + "Saved.dnp")).LoadedNodeList).NodeComment);
+
             ProjectDataFile Project = new ProjectDataFile();
             NodeInformation Node = Freezer();
             Node.BatteryEMailContactList.Add(new Version(1, 0));
             Project.LoadedNodeList.Add(Node);
             FileInfo ProjectFile = TestFolder.Write(Project, Folder + "Project.dnp");
             Assert.Throws<SerializationException>(() => ProjectDataFile.LoadDataFile(ProjectFile));
+            // and leaves the file free to be written
+            File.WriteAllText(ProjectFile.FullName, "");
+        }
+
+        class UnserializableSensor : SensorInformation
+        {
+            public UnserializableSensor() : base(0)
+            {
+            }
         }
 
         [Fact]

@@ -14,6 +14,8 @@ namespace DataNet.Tests
             string Folder = TestFolder.Create();
             SettingsFile Settings = new SettingsFile { DataNetDataFilesFolderPath = Folder + "Data/", RunNumber = 4, DataWasNotSavedBeforeExit = true };
             Settings.NodeInfoList = new List<NodeInformation> { new NodeInformation(NodeTypeEnum.DNL920), new NodeInformation(NodeTypeEnum.ZigBeeCoordinator), new NodeInformation(NodeTypeEnum.ZigBeeRouter) };
+            // saved with two sensors
+            Settings.NodeInfoList[0].SensorInfoList.RemoveRange(2, 4);
             Settings.DefinedSensorList = new DefinedSensorListClass
             {
                 new SystemSensorInformation { SensorType = SensorTypeEnum.Voltage0_1V, StartValue = 1, StepValue = 0.5f, NumberOfDecimalPlaces = 3 },
@@ -27,6 +29,7 @@ namespace DataNet.Tests
             Assert.Equal(5, Loaded.RunNumber);
             Assert.Equal(new[] { true, false, false }, Loaded.NodeInfoList.Select(Node => Node.DownloadAllDataUponDiscovery));
             Assert.All(Loaded.NodeInfoList, Node => Assert.True(Node.Offline));
+            Assert.Equal(new byte[] { 0, 1, 2, 3, 4, 5 }, Loaded.NodeInfoList[0].SensorInfoList.Select(Sensor => Sensor.SensorInput));
             Assert.True(Directory.Exists(Folder + "Data/"));
             Assert.Same(Loaded.DefinedSensorList, SensorInformation.DefinedSensorList);
             Assert.Equal(new short[] { 1, 2 }, Loaded.DefinedSensorList.Select(Sensor => Sensor.Index));
@@ -55,6 +58,8 @@ namespace DataNet.Tests
 
             File.WriteAllText(Folder + "Broken.dna", "not a settings file");
             Assert.False(SettingsFile.LoadSettings(new FileInfo(Folder + "Broken.dna")));
+            // and leaves the file free to be written
+            File.WriteAllText(Folder + "Broken.dna", "");
         }
     }
 }
