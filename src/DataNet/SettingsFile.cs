@@ -379,7 +379,7 @@ namespace DataNet
                 }
 
                 int NumOfSteps;                              
-                foreach (SensorInformation item in DefinedSensorList)
+                foreach (SensorInformation item in DefinedSensorList ?? new DefinedSensorListClass()) // none yet in a new settings file
                 {                    
                     NumOfSteps = SensorInformation.SystemSensorInfoList[(int)item.SensorType].NumberOfSteps;
 

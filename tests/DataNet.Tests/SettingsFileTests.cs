@@ -45,11 +45,13 @@ namespace DataNet.Tests
             try
             {
                 SettingsFile.isDAQLINK = true;
-                FileInfo DAQLINKFile = TestFolder.Write(new SettingsFile { DataNetDataFilesFolderPath = Folder, DefinedSensorList = new DefinedSensorListClass() }, Folder + "Settings.dna");
+                // a new settings file: no sensor defined yet
+                FileInfo DAQLINKFile = TestFolder.Write(new SettingsFile { DataNetDataFilesFolderPath = Folder }, Folder + "Settings.dna");
                 SettingsFile.isDAQLINK = false;
                 Assert.False(SettingsFile.LoadSettings(DAQLINKFile));
                 SettingsFile.isDAQLINK = true;
                 Assert.True(SettingsFile.LoadSettings(DAQLINKFile));
+                Assert.Equal(60f, SettingsFile.DataNetSettings.FunctionsParameters.MKTActivationEnergy);
             }
             finally
             {
